@@ -47,6 +47,7 @@ public class Chest : MonoBehaviour {
 		{
 			movingVector = LeftDown;
 		}
+		gameObject.transform.position += movingVector * speed * Time.deltaTime;
 
 		if (Input.touchCount > 0)
 		{

@@ -264,6 +264,12 @@ public class ScenePlayButtons : MonoBehaviour {
 		case "Sprite Exchange Buy 1":
 			Singleton<ScenePlayUI>.Instance.ExchangeMarbleToGold();
 			break;
+		case "Sprite Exchange Buy 2":
+			Singleton<ScenePlayUI>.Instance.ExchangeGemToMarble();
+			break;
+		case "Sprite Exchange Buy 3":
+			Singleton<ScenePlayUI>.Instance.ExchangeGemToRing();
+			break;
 		case "Sprite Exchange Buy 4":
 			Singleton<ScenePlayUI>.Instance.ExchangeRingToMarble();
 			break;

@@ -50,6 +50,7 @@ public class ScenePlayUI : Singleton<ScenePlayUI>{
 		float customFrameRate = 1f/ multiplier;
 
 		watchAdStep = 12f/ multiplier;
+		InvokeRepeating("CheckWatchAd", 0.01f, customFrameRate);
 
 
 
@@ -379,7 +380,7 @@ public class ScenePlayUI : Singleton<ScenePlayUI>{
 
 			MissionExchangeApply ();
 		} else {
-			TogglePanelToast (true, RzConst.KOR_NOT_ENOUGH_GEM, RzConst.ENG_NOT_ENOUGH_GEM);
+			TogglePanelToast (true, RzConst.KOR_NOT_ENOUGH_MARBLE, RzConst.ENG_NOT_ENOUGH_MARBLE);
 		}
 	}
 
