@@ -94,6 +94,12 @@ public class RzPlayerPrefs : Singleton<RzPlayerPrefs>
 	public bool IsToShowStory = true;
 	public bool IsAdAvailable = true;
 
+	// 저장하는 필드: 위의 public 필드 전부
+	private static FieldInfo[] SavedFields
+	{
+		get { return typeof(RzPlayerPrefs).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly); }
+	}
+
 	//----------------------------------
 	// Methods
 	//----------------------------------
@@ -104,7 +110,7 @@ public class RzPlayerPrefs : Singleton<RzPlayerPrefs>
 		// 새 플레이어는 첫 무기 Lv 1의 공격력
 		Offense = Singleton<Balance>.Instance.GetWeaponDmg(0);
 
-		foreach (FieldInfo field in GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+		foreach (FieldInfo field in SavedFields)
 		{
 			field.SetValue(this, Load(field.Name, field.GetValue(this)));
 		}
@@ -125,7 +131,7 @@ public class RzPlayerPrefs : Singleton<RzPlayerPrefs>
 
 	public void SavePrefs()
 	{
-		foreach (FieldInfo field in GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+		foreach (FieldInfo field in SavedFields)
 		{
 			object value = field.GetValue(this);
 
@@ -187,7 +193,7 @@ public class RzPlayerPrefs : Singleton<RzPlayerPrefs>
 		QuestLv = NEW_QUEST_LV;
 		QuestAuto = NEW_QUEST_AUTO;
 		MagicLv = NEW_MAGIC_LV;
-		foreach (FieldInfo field in GetType().GetFields())
+		foreach (FieldInfo field in SavedFields)
 		{
 			if (field.Name.StartsWith("QuestFillAmount"))
 				field.SetValue(this, 0f);

@@ -105,7 +105,7 @@ public class JobTests : Play
 	{
 		PlayWith(p => p.SkinLv = "9" + (char)('0' + 33) + "000000");
 		Do("wait 1.1", "hit Monster(Clone) Character", "hit Monster(Clone) Character", "hit Monster(Clone) Character");
-		Assert.True(Count("Ring(Clone)") == 3);
+		Assert.Equal(3, Count("Ring(Clone)"));
 
 		Do("hit Coin(Clone) Ground Boundary", "wait 1");
 		Assert.Equal(new Vector3(-1.6f, 0.98f, 0f), Obj("Coin(Clone)").transform.position);
@@ -173,7 +173,7 @@ public class JobTests : Play
 		Assert.Equal('2', Prefs.WeaponLv[0]);
 		Assert.Equal("15 A", Text("Label Weapon Dmg In Profile"));
 		Assert.Equal("15 A → 20 A", Text("Label Weapon Dmg 1"));
-		Assert.Equal("100.0 B", XXLUnit.NumberToXXL(Prefs.Gold + 75));
+		Assert.True(Prefs.Gold == 100000 - 75);
 		Assert.Equal("Lv 2/9", Text("Label Weapon Lv 1"));
 
 		for (int lv = 2; lv < 9; lv++) Do("click Sprite Weapon Upgrade 1");

@@ -25,11 +25,14 @@ public abstract class Play : IDisposable
 		Console.SetOut(output);
 	}
 
+	// No script may throw while a test plays.
 	public void Dispose()
 	{
 		Console.SetOut(console);
+		string[] errors = Engine.Errors.ToArray();
 		Engine.Reset();
 		if (Directory.Exists(saveFolder)) Directory.Delete(saveFolder, true);
+		Assert.Empty(errors);
 	}
 
 	// Runs host command lines; returns what they printed.

@@ -54,8 +54,6 @@ namespace UnityEngine
 			if (distance <= maxDistanceDelta || distance == 0f) return target;
 			return current + d * (maxDistanceDelta / distance);
 		}
-
-		public override string ToString() { return string.Format("({0:F2}, {1:F2}, {2:F2})", x, y, z); }
 	}
 
 	public struct Quaternion
