@@ -174,8 +174,7 @@ namespace UnityEngine
 				destroyQueue.Clear();
 				foreach (GameObject go in queued) DestroyNow(go);
 			}
-			objects.RemoveAll(go => go.destroyed);
-			behaviours.RemoveAll(b => b.destroyed);
+			Sweep();
 			if (pendingScene != null) Load(pendingScene);
 		}
 
@@ -210,6 +209,11 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in objects.ToList())
 				if (ReferenceEquals(go.transform.parentTransform, null) && which(go)) DestroyNow(go);
+			Sweep();
+		}
+
+		static void Sweep()
+		{
 			objects.RemoveAll(go => go.destroyed);
 			behaviours.RemoveAll(b => b.destroyed);
 		}
