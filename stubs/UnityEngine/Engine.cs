@@ -166,7 +166,7 @@ namespace UnityEngine
 		}
 
 		// The end of a frame: pending destroys, then a pending scene load.
-		public static void Flush()
+		static void Flush()
 		{
 			while (destroyQueue.Count > 0)
 			{
