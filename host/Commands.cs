@@ -120,9 +120,14 @@ public static class Commands
 		UILabel label = go.GetComponent<UILabel>();
 		UIToggle toggle = go.GetComponent<UIToggle>();
 		UIButton button = go.GetComponent<UIButton>();
-		return label != null ? "\"" + label.text.Replace("\n", " / ") + "\"" : toggle != null ? (toggle.value ? "on" : "off")
-			: button != null ? (button.isEnabled ? "enabled" : "disabled") : "";
+		return label != null ? Quoted(label) : toggle != null ? On(toggle) : button != null ? Enabled(button) : "";
 	}
+
+	static string Quoted(UILabel label) { return "\"" + label.text.Replace("\n", " / ") + "\""; }
+
+	static string On(UIToggle toggle) { return toggle.value ? "on" : "off"; }
+
+	static string Enabled(UIButton button) { return button.isEnabled ? "enabled" : "disabled"; }
 
 	static void Report(Dictionary<GameObject, string> before, HashSet<GameObject> roots, int loads)
 	{
@@ -169,15 +174,15 @@ public static class Commands
 		List<string> parts = new List<string>();
 		if (!go.activeInHierarchy) parts.Add("hidden");
 		UILabel label = go.GetComponent<UILabel>();
-		if (label != null) parts.Add("\"" + label.text.Replace("\n", " / ") + "\"" + (label.enabled ? "" : " (off)"));
+		if (label != null) parts.Add(Quoted(label) + (label.enabled ? "" : " (off)"));
 		UISprite sprite = go.GetComponent<UISprite>();
 		if (sprite != null)
 			parts.Add(string.Format(CultureInfo.InvariantCulture, "sprite {0} fill {1:0.###}{2}{3}", sprite.spriteName == "" ? "-" : sprite.spriteName,
 				sprite.fillAmount, sprite.enabled ? "" : " (off)", sprite.color.r < 1f ? " dimmed" : ""));
 		UIButton button = go.GetComponent<UIButton>();
-		if (button != null) parts.Add(button.isEnabled ? "enabled" : "disabled");
+		if (button != null) parts.Add(Enabled(button));
 		UIToggle toggle = go.GetComponent<UIToggle>();
-		if (toggle != null) parts.Add(toggle.value ? "on" : "off");
+		if (toggle != null) parts.Add(On(toggle));
 		UIProgressBar bar = go.GetComponent<UIProgressBar>();
 		if (bar != null) parts.Add(string.Format(CultureInfo.InvariantCulture, "bar {0:0.###}", bar.value));
 		SpriteRenderer renderer = go.GetComponent<SpriteRenderer>();
