@@ -111,8 +111,11 @@ public static class Commands
 
 	static Dictionary<GameObject, string> Snapshot()
 	{
-		return Engine.SceneObjects.ToDictionary(go => go, go => go.activeInHierarchy ? Text(go) : null);
+		return Engine.SceneObjects.ToDictionary(go => go, Shown);
 	}
+
+	// What a diff compares: null while hidden.
+	static string Shown(GameObject go) { return go.activeInHierarchy ? Text(go) : null; }
 
 	// A label's text, a toggle's or a button's state: what a diff reports.
 	static string Text(GameObject go)
@@ -144,7 +147,7 @@ public static class Commands
 					if (go.transform.parent == null) made.Add(go);
 					continue;
 				}
-				string now = go.activeInHierarchy ? Text(go) : null;
+				string now = Shown(go);
 				Transform parent = go.transform.parent;
 				bool parentChanged = parent != null && (before[parent.gameObject] == null) != !parent.gameObject.activeInHierarchy;
 				if ((was == null) != (now == null))

@@ -66,7 +66,7 @@ namespace UnityEngine
 			{
 				if (m_Enabled == value) return;
 				m_Enabled = value;
-				if (awoken && gameObject.activeInHierarchy && gameObject.InScene)
+				if (awoken && gameObject.Live)
 					Engine.Call(this, value ? "OnEnable" : "OnDisable");
 			}
 		}

@@ -121,7 +121,7 @@ namespace UnityEngine
 			finally { building = false; }
 			foreach (GameObject go in objects.ToList())
 				foreach (Component c in go.components.ToList())
-					if (c is MonoBehaviour && !c.awoken && go.InScene && go.activeInHierarchy)
+					if (c is MonoBehaviour && !c.awoken && go.Live)
 						Awaken(c);
 		}
 
@@ -183,7 +183,7 @@ namespace UnityEngine
 		//----------------------------------
 		internal static void RequestScene(string scene) { pendingScene = scene; }
 
-		static bool Live(Component c) { return c && c.gameObject.InScene && c.gameObject.activeInHierarchy; }
+		static bool Live(Component c) { return c && c.gameObject.Live; }
 
 		internal static void Awaken(Component c)
 		{

@@ -51,7 +51,7 @@ namespace UnityEngine
 		public static T FindObjectOfType<T>() where T : Object
 		{
 			foreach (GameObject go in Engine.objects)
-				if (go.InScene && go.activeInHierarchy)
+				if (go.Live)
 					foreach (Component c in go.components)
 						if (c is T found) return found;
 			return null;
@@ -89,6 +89,9 @@ namespace UnityEngine
 		// A scene object: alive and not part of a prefab.
 		internal bool InScene { get { return !destroyed && !Root.prefab; } }
 
+		// An active scene object: found, updated and sent messages.
+		internal bool Live { get { return InScene && activeInHierarchy; } }
+
 		internal IEnumerable<GameObject> Hierarchy()
 		{
 			yield return this;
@@ -122,7 +125,7 @@ namespace UnityEngine
 		{
 			Component c = (Component)Activator.CreateInstance(type);
 			Attach(c);
-			if (c is MonoBehaviour && !Engine.building && InScene && activeInHierarchy)
+			if (c is MonoBehaviour && !Engine.building && Live)
 				Engine.Awaken(c);
 			return c;
 		}
@@ -152,12 +155,12 @@ namespace UnityEngine
 
 		public static GameObject Find(string name)
 		{
-			return Engine.objects.FirstOrDefault(go => go.name == name && go.InScene && go.activeInHierarchy);
+			return Engine.objects.FirstOrDefault(go => go.name == name && go.Live);
 		}
 
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
-			return Engine.objects.Where(go => go.tag == tag && go.InScene && go.activeInHierarchy).ToArray();
+			return Engine.objects.Where(go => go.tag == tag && go.Live).ToArray();
 		}
 	}
 }
