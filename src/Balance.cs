@@ -102,16 +102,20 @@ public class Balance : Singleton<Balance>
 		return GetWeaponDmgBeginPoint(idx) / 2;
 	}
 
+	// 시작값 + 증가폭 x (레벨 - 1)
+	BigInteger WeaponDmg(int idx, int lv)
+	{
+		return GetWeaponDmgBeginPoint(idx) + GetWeaponDmgIncrementGap(idx) * (lv - 1);
+	}
+
 	public BigInteger GetWeaponDmg(int idx)
 	{
-		int lv = RzUtil.ParseInt(Singleton<RzPlayerPrefs>.Instance.WeaponLv[idx]);
-		return GetWeaponDmgBeginPoint(idx) + GetWeaponDmgIncrementGap(idx) * (lv - 1);
+		return WeaponDmg(idx, RzUtil.ParseInt(Singleton<RzPlayerPrefs>.Instance.WeaponLv[idx]));
 	}
 
 	public BigInteger GetWeaponDmgNextLv(int idx)
 	{
-		int lv = RzUtil.ParseInt(Singleton<RzPlayerPrefs>.Instance.WeaponLv[idx]);
-		return GetWeaponDmgBeginPoint(idx) + GetWeaponDmgIncrementGap(idx) * lv;
+		return WeaponDmg(idx, RzUtil.ParseInt(Singleton<RzPlayerPrefs>.Instance.WeaponLv[idx]) + 1);
 	}
 
 	public BigInteger GetWeaponPrice(int idx)
