@@ -561,5 +561,6 @@ public class ScenePlayUI : Singleton<ScenePlayUI>{
 	public void DoRebirth(bool isDouble){
 		ScenePlayQuestSystem.Instance.RebirthReset ();
 		RzPlayerPrefs.Instance.RebirthReset (isDouble);
+		ScenePlayItemSystem.Instance.sprItemTime [2].fillAmount = RzPlayerPrefs.Instance.ItemFillAmount3;
 	}
 }

@@ -271,7 +271,7 @@ public class JobTests : Play
 		PlayWith(p => { p.Stage = 120; p.HuntedMonsters = 600; p.Gold = 5000; p.Gem = 50; p.WeaponLv = "9" + new string('0', 29); });
 		Do("click Sprite Tab Rebirth");
 		Assert.Equal("600\n60", Text("Label Hunted Mobs And Reward Rings"));
-		Assert.Contains("scene ScenePlay", Do("click Sprite Rebirth OK"));
+		Assert.Contains("scene ScenePlay", Do("click Sprite Rebirth Cancel", "click Sprite Tab Rebirth", "click Sprite Rebirth OK"));
 		Assert.Equal(60, Prefs.Ring);
 		Assert.Equal(1, Prefs.Rebirth);
 		Assert.Equal(1, Prefs.Stage);
@@ -279,6 +279,7 @@ public class JobTests : Play
 		Assert.Equal(50, Prefs.Gem);
 		Assert.Equal('1', Prefs.WeaponLv[0]);
 		Assert.Equal('T', Prefs.TimeIsOn[2]);
+		Assert.Equal("2:59", Text("Label Item Time 3"));
 		Assert.Equal(2f, Time.timeScale);
 	}
 
