@@ -105,7 +105,7 @@ public class ScenePlayControl : Singleton<ScenePlayControl> {
 
 	#region skill
 	IEnumerator gradualSkillB() {
-		pos = skillBPos;
+		Vector3 pos = skillBPos;
 		for (int i=0; i<3; ++i) {
 			pos.x += 0.5f;
 			pos.y -= 0.05f;
@@ -116,7 +116,7 @@ public class ScenePlayControl : Singleton<ScenePlayControl> {
 	}
 
 	IEnumerator gradualSkillC() {
-		pos = skillPos;
+		Vector3 pos = skillPos;
 		pos.x -= 0.2f;
 		for (int i=0; i<5; ++i) {
 			pos.x += 0.25f;
@@ -127,7 +127,7 @@ public class ScenePlayControl : Singleton<ScenePlayControl> {
 	}
 
 	IEnumerator gradualSkillD() {
-		pos = skillPos;
+		Vector3 pos = skillPos;
 		GameObjectUtil.Instantiate(goSkillD, pos);
 		Singleton<AudioManager>.Instance.PlayEffect(AudioManager.AudioTag.BIGBOMB, false);
 		yield return new WaitForSeconds(0.2f);
@@ -208,7 +208,7 @@ public class ScenePlayControl : Singleton<ScenePlayControl> {
 			x *= magnitude * damper;
 			y *= magnitude * damper;
 
-			Camera.main.transform.position = new Vector3(x, y, originalCamPos.z);
+			Camera.main.transform.position = new Vector3(originalCamPos.x + x, originalCamPos.y + y, originalCamPos.z);
 
 			yield return null;
 		}

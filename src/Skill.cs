@@ -11,10 +11,12 @@ public class Skill : MonoBehaviour
     Vector3 LeftUp = new Vector3(-1, 1, 0);
     Vector3 LeftDown = new Vector3(-1, -1, 0);
     Vector3 movingVector = new Vector3(-1, 1, 0);
+    int direction;
 
     void Start()
     {
         body2d = GetComponent<Rigidbody2D>();
+        direction = Random.Range(-10, 10) >= 0 ? 1 : -1;
         StartCoroutine(disappearInSeconds(duration));
     }
 
@@ -23,7 +25,6 @@ public class Skill : MonoBehaviour
         switch (this.gameObject.tag)
         {
             case "SkillA":
-                int direction = Random.Range(-10, 10) >= 0 ? 1 : -1;
                 body2d.velocity = new Vector2(speed * direction, 0f);
                 break;
             case "SkillB":

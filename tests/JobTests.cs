@@ -1,6 +1,7 @@
 // One test a job of DESIGN.md section 7, driven as a player drives the host.
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -150,12 +151,18 @@ public class JobTests : Play
 		Assert.Equal(0f, Obj("Sprite SkillA").GetComponent<UISprite>().fillAmount);
 		Do("click Sprite SkillA Frame");
 		Assert.Equal(2, Count("SkillA(Clone)"));
+		Vector2 flight = Obj("SkillA(Clone)").GetComponent<Rigidbody2D>().velocity;
+		for (int frame = 0; frame < 5; frame++)
+		{
+			Do("wait 0.02");
+			Assert.Equal(flight, Obj("SkillA(Clone)").GetComponent<Rigidbody2D>().velocity);
+		}
 
 		Do("trigger Monster(Clone) SkillA(Clone)");
 		Assert.Equal(5, int.Parse(Obj("Monster(Clone)").GetComponent<MobHpBar>().HP.ToString()));
 
-		Do("click Sprite SkillB Frame", "wait 0.5");
-		Assert.Equal(3, Count("SkillB(Clone)"));
+		Do("click Sprite SkillB Frame", "click Sprite SkillC Frame", "wait 0.5");
+		Assert.Equal(new[] { -2f, -1.5f, -1f }, Engine.SceneObjects.Where(go => go.name == "SkillB(Clone)").Select(go => go.transform.position.x));
 		Do("wait 12");
 		Assert.Equal(1f, Obj("Sprite SkillB").GetComponent<UISprite>().fillAmount);
 
