@@ -122,16 +122,16 @@ public class ScenePlayMagicSystem : Singleton<ScenePlayMagicSystem>
 				{
 					btnStatUpgrade[i].isEnabled = false;
 				}
+			}
 
-				if (RzConst.MAGIC_AUTOMATION_PRICE_IN_GEM <= Singleton<RzPlayerPrefs>.Instance.Gem &&
-					Singleton<RzPlayerPrefs>.Instance.MagicAuto[i] != 'A')
-				{
-					btnStatAuto[i].isEnabled = true;
-				}
-				else
-				{
-					btnStatAuto[i].isEnabled = false;
-				}
+			if (RzConst.MAGIC_AUTOMATION_PRICE_IN_GEM <= Singleton<RzPlayerPrefs>.Instance.Gem &&
+				Singleton<RzPlayerPrefs>.Instance.MagicAuto[i] != 'A')
+			{
+				btnStatAuto[i].isEnabled = true;
+			}
+			else
+			{
+				btnStatAuto[i].isEnabled = false;
 			}
 		}
 	}

@@ -225,6 +225,13 @@ public class JobTests : Play
 		Assert.Equal("42 A / → 58 A", Text("Label Stat Dmg 2").Replace("\n", " / "));
 		Assert.Equal("800 A", XXLUnit.NumberToXXL(Prefs.Gold));
 		Assert.Equal("320 A", Text("Label Stat Upgrade 2"));
+
+		Prefs.Gem = 1600;
+		Do("wait 0.4");
+		Prefs.MagicLv = (char)('0' + 30) + "100";
+		Do("click Sprite Stat Auto 1", "wait 0.4");
+		Assert.Contains("is disabled", Do("click Sprite Stat Auto 1"));
+		Assert.Equal(800, Prefs.Gem);
 	}
 
 	[Fact]
