@@ -500,11 +500,14 @@ public class ScenePlayQuestSystem : Singleton<ScenePlayQuestSystem>
 								}
 								else 
 								{
-										if (Singleton<RzPlayerPrefs>.Instance.QuestAuto[i] == 'A') 
+										if (Singleton<RzPlayerPrefs>.Instance.QuestAuto[i] != 'A') 
 										{
-												sprQuestTimebar[i].fillAmount = 0.0f;
+												questLock[i] = false;
+												lblQuestTapHere[i].enabled = true;	
+										}
+										sprQuestTimebar[i].fillAmount = 0.0f;
 
-												switch(i){
+										switch(i){
 												case 4:
 													Singleton<RzPlayerPrefs>.Instance.QuestFillAmount5 = 0.0f;
 													break;
@@ -574,13 +577,6 @@ public class ScenePlayQuestSystem : Singleton<ScenePlayQuestSystem>
 												case 26:
 													Singleton<RzPlayerPrefs>.Instance.QuestFillAmount27 = 0.0f;
 													break;
-										}
-										}
-										else 
-										{
-												questLock[i] = false;
-												lblQuestTapHere[i].enabled = true;	
-												sprQuestTimebar[i].fillAmount = 0.0f;
 										}
 
 										Singleton<AudioManager>.Instance.PlayEffect(AudioManager.AudioTag.QUEST_COMPLETE);

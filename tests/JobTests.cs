@@ -213,6 +213,10 @@ public class JobTests : Play
 		before = Prefs.Gold;
 		Do("wait 6.2");
 		Assert.True(Prefs.Gold == before + 24);
+
+		Prefs.QuestLv = RzUtil.SetCharInString(Prefs.QuestLv, 4, '1');
+		Do("click Sprite Quest Icon 5", "wait 15.5");
+		Assert.Equal(0f, Prefs.QuestFillAmount5);
 	}
 
 	[Fact]
