@@ -226,7 +226,7 @@ public class ScenePlayUI : Singleton<ScenePlayUI>{
 
 	public void AddStage(int i = 0){
 		RzPlayerPrefs.Instance.Stage += i;
-		RzPlayerPrefs.Instance.AccStage++;
+		RzPlayerPrefs.Instance.AccStage += i;
 		lblStageNo.text = RzPlayerPrefs.Instance.Stage.ToString ("N0");
 
 		int stg = RzPlayerPrefs.Instance.Stage;
@@ -499,6 +499,7 @@ public class ScenePlayUI : Singleton<ScenePlayUI>{
 	void EarnedRewardHandler(int earn){
 		AddMarble(earn);
 		RzPlayerPrefs.Instance.IsAdAvailable = false;
+		sprWatchAd.fillAmount = 0f;
 
 		if (earn > 0) {
 			TogglePanelToast (true, RzConst.KOR_MARBLE_REWARDED, RzConst.ENG_MARBLE_REWARDED);
@@ -527,7 +528,7 @@ public class ScenePlayUI : Singleton<ScenePlayUI>{
 				float remainingTime = 1f - sprWatchAd.fillAmount;
 				int sec =  (int) (remainingTime / watchAdStep / multiplier);
 
-				lblWatchAdTimeLeft.text = string.Format ("{0:##}:{1:##}", sec/60, sec%60);
+				lblWatchAdTimeLeft.text = string.Format ("{0:0}:{1:00}", sec/60, sec%60);
 			} else {
 				RzPlayerPrefs.Instance.IsAdAvailable = true;
 				lblWatchAdTimeLeft.text = string.Empty;

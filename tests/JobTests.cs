@@ -327,6 +327,7 @@ public class JobTests : Play
 		Assert.Equal(5, Prefs.Marble);
 		Assert.Equal(1, Prefs.MissionWatchAds);
 		Assert.Equal(RzConst.ENG_MARBLE_REWARDED, Text("Label Toast"));
+		Assert.True(Obj("Sprite Watch Ad").GetComponent<UISprite>().fillAmount < 1f);
 		Do("wait 0.2");
 		Assert.True(Prefs.IsAdAvailable);
 		Assert.True(Obj("Sprite WatchAd").GetComponent<UIButton>().isEnabled);
