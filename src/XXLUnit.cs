@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 public class XXLUnit
 {
@@ -18,8 +19,8 @@ public class XXLUnit
 
         int valueDifferent = charA - charB;
 
-        float valueA = float.Parse(numberA.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)[0]);
-        float valueB = float.Parse(numberB.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)[0]);
+        float valueA = float.Parse(numberA.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)[0], CultureInfo.InvariantCulture);
+        float valueB = float.Parse(numberB.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)[0], CultureInfo.InvariantCulture);
 
         float temp = 0.0f;
 
@@ -27,7 +28,13 @@ public class XXLUnit
         {
             //알파벳이 같음
             temp = valueA + valueB;
-            result = String.Format("{0:###.0} {1}", temp, charA);
+            if (temp >= 1000f)
+            {
+                //다음 알파벳
+                temp /= 1000f;
+                charA++;
+            }
+            result = String.Format(CultureInfo.InvariantCulture, "{0:###.0} {1}", temp, charA);
         }
         else if (valueDifferent < 0)
         {
@@ -69,8 +76,8 @@ public class XXLUnit
 
         int valueDifferent = charA - charB;
 
-        float valueA = float.Parse(numberA.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)[0]);
-        float valueB = float.Parse(numberB.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)[0]);
+        float valueA = float.Parse(numberA.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)[0], CultureInfo.InvariantCulture);
+        float valueB = float.Parse(numberB.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)[0], CultureInfo.InvariantCulture);
 
         float temp = 0.0f;
 
@@ -78,7 +85,7 @@ public class XXLUnit
         {
             //알파벳이 같음
             temp = valueA - valueB;
-            result = String.Format("{0:###.0} {1}", temp, charA);
+            result = String.Format(CultureInfo.InvariantCulture, "{0:###.0} {1}", temp, charA);
         }
         else if (valueDifferent < 0)
         {
@@ -109,8 +116,8 @@ public class XXLUnit
 
         int valueDifferent = charA - charB;
 
-        float valueA = float.Parse(currentBalance.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)[0]);
-        float valueB = float.Parse(cost.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)[0]);
+        float valueA = float.Parse(currentBalance.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)[0], CultureInfo.InvariantCulture);
+        float valueB = float.Parse(cost.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)[0], CultureInfo.InvariantCulture);
 
         if (valueDifferent < 0)
         {
@@ -285,59 +292,59 @@ public class XXLUnit
         switch (magnitudeChar)
         {
             case 'A':
-                magnitudeFloat = float.Parse(magnitudeNumber);
+                magnitudeFloat = float.Parse(magnitudeNumber, CultureInfo.InvariantCulture);
                 resultString = string.Format("{0:##############################################}", magnitudeFloat);
                 break;
             case 'B':
-                magnitudeFloat = float.Parse(magnitudeNumber) * 1000.0f;
+                magnitudeFloat = float.Parse(magnitudeNumber, CultureInfo.InvariantCulture) * 1000.0f;
                 resultString = string.Format("{0:##############################################}", magnitudeFloat);
                 break;
             case 'C':
-                magnitudeFloat = float.Parse(magnitudeNumber) * 1000.0f;
+                magnitudeFloat = float.Parse(magnitudeNumber, CultureInfo.InvariantCulture) * 1000.0f;
                 resultString = string.Format("{0:##############################################}", magnitudeFloat) + "000";
                 break;
             case 'D':
-                magnitudeFloat = float.Parse(magnitudeNumber) * 1000.0f;
+                magnitudeFloat = float.Parse(magnitudeNumber, CultureInfo.InvariantCulture) * 1000.0f;
                 resultString = string.Format("{0:##############################################}", magnitudeFloat) + "000000";
                 break;
             case 'E':
-                magnitudeFloat = float.Parse(magnitudeNumber) * 1000.0f;
+                magnitudeFloat = float.Parse(magnitudeNumber, CultureInfo.InvariantCulture) * 1000.0f;
                 resultString = string.Format("{0:##############################################}", magnitudeFloat) + "000000000";
                 break;
             case 'F':
-                magnitudeFloat = float.Parse(magnitudeNumber) * 1000.0f;
+                magnitudeFloat = float.Parse(magnitudeNumber, CultureInfo.InvariantCulture) * 1000.0f;
                 resultString = string.Format("{0:##############################################}", magnitudeFloat) + "000000000000";
                 break;
             case 'G':
-                magnitudeFloat = float.Parse(magnitudeNumber) * 1000.0f;
+                magnitudeFloat = float.Parse(magnitudeNumber, CultureInfo.InvariantCulture) * 1000.0f;
                 resultString = string.Format("{0:##############################################}", magnitudeFloat) + "000000000000000";
                 break;
             case 'H':
-                magnitudeFloat = float.Parse(magnitudeNumber) * 1000.0f;
+                magnitudeFloat = float.Parse(magnitudeNumber, CultureInfo.InvariantCulture) * 1000.0f;
                 resultString = string.Format("{0:##############################################}", magnitudeFloat) + "000000000000000000";
                 break;
             case 'I':
-                magnitudeFloat = float.Parse(magnitudeNumber) * 1000.0f;
+                magnitudeFloat = float.Parse(magnitudeNumber, CultureInfo.InvariantCulture) * 1000.0f;
                 resultString = string.Format("{0:##############################################}", magnitudeFloat) + "000000000000000000000";
                 break;
             case 'J':
-                magnitudeFloat = float.Parse(magnitudeNumber) * 1000.0f;
+                magnitudeFloat = float.Parse(magnitudeNumber, CultureInfo.InvariantCulture) * 1000.0f;
                 resultString = string.Format("{0:##############################################}", magnitudeFloat) + "000000000000000000000000";
                 break;
             case 'K':
-                magnitudeFloat = float.Parse(magnitudeNumber) * 1000.0f;
+                magnitudeFloat = float.Parse(magnitudeNumber, CultureInfo.InvariantCulture) * 1000.0f;
                 resultString = string.Format("{0:##############################################}", magnitudeFloat) + "000000000000000000000000000";
                 break;
             case 'L':
-                magnitudeFloat = float.Parse(magnitudeNumber) * 1000.0f;
+                magnitudeFloat = float.Parse(magnitudeNumber, CultureInfo.InvariantCulture) * 1000.0f;
                 resultString = string.Format("{0:##############################################}", magnitudeFloat) + "000000000000000000000000000000";
                 break;
             case 'M':
-                magnitudeFloat = float.Parse(magnitudeNumber) * 1000.0f;
+                magnitudeFloat = float.Parse(magnitudeNumber, CultureInfo.InvariantCulture) * 1000.0f;
                 resultString = string.Format("{0:##############################################}", magnitudeFloat) + "000000000000000000000000000000000";
                 break;
             case 'N':
-                magnitudeFloat = float.Parse(magnitudeNumber) * 1000.0f;
+                magnitudeFloat = float.Parse(magnitudeNumber, CultureInfo.InvariantCulture) * 1000.0f;
                 resultString = string.Format("{0:##############################################}", magnitudeFloat) + "000000000000000000000000000000000000";
                 break;
         }

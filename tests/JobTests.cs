@@ -1,5 +1,6 @@
 // One test a job of DESIGN.md section 7, driven as a player drives the host.
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -418,6 +419,17 @@ public class JobTests : Play
 		Assert.Equal("Not Affordable", XXLUnit.XXLSub("5 A", "1.0 B"));
 		Assert.True(XXLUnit.IsAffordable("1.0 C", "999.9 B"));
 		Assert.False(XXLUnit.IsAffordable("1.0 B", "1.5 B"));
+
+		CultureInfo was = CultureInfo.CurrentCulture, comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		comma.NumberFormat.NumberDecimalSeparator = ",";
+		comma.NumberFormat.NumberGroupSeparator = ".";
+		CultureInfo.CurrentCulture = comma;
+		try
+		{
+			Assert.Equal("1500", XXLUnit.XXLToNumber("1.5 B").ToString());
+			Assert.Equal("2.5 B", XXLUnit.XXLAdd("1.5 B", "1.0 B"));
+		}
+		finally { CultureInfo.CurrentCulture = was; }
 	}
 
 	[Fact]

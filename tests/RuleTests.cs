@@ -202,6 +202,7 @@ public class RuleTests : Play
 		Assert.Equal("123.4 N", XXLUnit.NumberToXXL(new BigInteger("1234" + new string('0', 38), 10)));
 		Assert.Equal("0", XXLUnit.XXLToNumber("0 A").ToString());
 		Assert.Equal("1.0 D", XXLUnit.XXLAdd("1.0 D", "5 A"));
+		Assert.Equal("1.0 B", XXLUnit.XXLAdd("999 A", "1 A"));
 		Assert.Equal("1.5 B", XXLUnit.XXLSub("2.5 B", "1.0 B"));
 		Assert.Equal("0.5 C", XXLUnit.XXLSub("1.0 C", "500 B"));
 		Assert.True(XXLUnit.IsAffordable("1.5 B", "1.5 B"));
