@@ -88,7 +88,7 @@ public class Chest : MonoBehaviour {
 		rand = UnityEngine.Random.Range(0, 100);
 
 		// 일단 최초로 코인을 10 ~ 20개 무조건 생성.
-		for (int i = 0; i < UnityEngine.Random.Range(10, 20); i++)
+		for (int i = 0, count = UnityEngine.Random.Range(10, 20); i < count; i++)
 		{
 			GameObjectUtil.Instantiate(goCoin, bufferVec);
 		}

@@ -192,7 +192,7 @@ public class MobHpBar : MonoBehaviour
 			GameObjectUtil.Instantiate(goSmoke, mobpos);
 
 			// 동전 (1 ~ 5) 생성.
-			for (int i = 0; i < UnityEngine.Random.Range(1, 6); i++)
+			for (int i = 0, count = UnityEngine.Random.Range(1, 6); i < count; i++)
 			{
 				GameObjectUtil.Instantiate(goCoin, mobpos);
 			}
