@@ -44,7 +44,7 @@ public class CharacterSkinLoader : MonoBehaviour {
 
     public void updateWeapon(int weaponLevel = 0)
     {
-        weaponRenderer.sprite = listWeapons[weaponLevel++];
+        weaponRenderer.sprite = listWeapons[weaponLevel];
     }
 
     public void updateSkin(int idx)

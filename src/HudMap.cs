@@ -18,8 +18,7 @@ public class HudMap : MonoBehaviour {
 
 	void Update()
 	{
-		int location = 0;
-		location = Singleton<RzPlayerPrefs>.Instance.HuntedMonsters;
+		int location = Singleton<RzPlayerPrefs>.Instance.HuntedMonsters;
 
 		if (currentLocation != location || isFirst)
 		{

@@ -182,9 +182,7 @@ public class MobHpBar : MonoBehaviour
 			KillMob();
 
 			// 일정 경험치 제공. (몹 사망시 1회만 제공)
-			float xpPerMob = (float)Singleton<Balance>.Instance.GetXpPerMob();
-			float adjust = 1;
-			xpPerMob *= adjust;
+			float xpPerMob = Singleton<Balance>.Instance.GetXpPerMob();
 			Singleton<RzPlayerPrefs>.Instance.Xp += xpPerMob;
 
 			Vector3 mobpos = gameObject.transform.position;

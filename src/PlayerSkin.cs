@@ -13,6 +13,6 @@ public class PlayerSkin : MonoBehaviour
 
     public void updateWeapon(int weaponLevel = 0)
     {
-        weaponRenderer.sprite = weapons[weaponLevel++];
+        weaponRenderer.sprite = weapons[weaponLevel];
     }
 }

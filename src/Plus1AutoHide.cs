@@ -10,7 +10,6 @@ public class Plus1AutoHide : MonoBehaviour {
     void Start()
     {
         pos = this.gameObject.transform.position;
-        pos.y = pos.y;
         pos2 = this.gameObject.transform.position;
         pos2.y += 0.4f;
 

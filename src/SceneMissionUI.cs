@@ -88,7 +88,7 @@ public class SceneMissionUI : Singleton<SceneMissionUI> {
 					GameObject.Find ("Sprite Reward " + (missionNum + 1)).GetComponentInChildren<UILabel> ().text = "Not Done";
 				}
 			}
-            mission.GetComponent<UIButton>().isEnabled = Singleton<RzPlayerPrefs>.Instance.MissionLv[missionNum] == '1' ? true : false;
+            mission.GetComponent<UIButton>().isEnabled = Singleton<RzPlayerPrefs>.Instance.MissionLv[missionNum] == '1';
 			// 보상획득
 			if (Singleton<RzPlayerPrefs>.Instance.MissionLv[missionNum] == '2') {
 				if (Application.systemLanguage == SystemLanguage.Korean) {
@@ -173,7 +173,7 @@ public class SceneMissionUI : Singleton<SceneMissionUI> {
 					GameObject.Find ("Sprite Reward " + (missionNum + 1)).GetComponentInChildren<UILabel> ().text = "Not Done";
 				}
 			}
-            mission.GetComponent<UIButton>().isEnabled = Singleton<RzPlayerPrefs>.Instance.MissionLv[missionNum] == '1' ? true : false;
+            mission.GetComponent<UIButton>().isEnabled = Singleton<RzPlayerPrefs>.Instance.MissionLv[missionNum] == '1';
 			// 보상획득
 			if (Singleton<RzPlayerPrefs>.Instance.MissionLv[missionNum] == '2') {
 				if (Application.systemLanguage == SystemLanguage.Korean) {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Resources;
 
 public class ScenePlayButtons : MonoBehaviour {
 	int idx;

@@ -186,7 +186,7 @@ public class ScenePlayQuestSystem : Singleton<ScenePlayQuestSystem>
 				for (int i = 0; i < lblQuestLv.Length; i++)
 				{
 						int level = RzUtil.ParseInt(Singleton<RzPlayerPrefs>.Instance.QuestLv[i]);
-						lblQuestLv[i].text = (string.Format("Lv {0}", level));
+						lblQuestLv[i].text = string.Format("Lv {0}", level);
 
 						if (level == 0)
 						{
@@ -266,7 +266,7 @@ public class ScenePlayQuestSystem : Singleton<ScenePlayQuestSystem>
 
 				lblQuestPriceCurrent.text = XXLUnit.NumberToXXL(Singleton<Balance>.Instance.GetQuestReward(idx));
 				int level = RzUtil.ParseInt(Singleton<RzPlayerPrefs>.Instance.QuestLv[idx]);
-				lblQuestLvCurrent.text = string.Format("Lv.{0}", level);;
+				lblQuestLvCurrent.text = string.Format("Lv.{0}", level);
 
 				lblAutoByGold.text = XXLUnit.NumberToXXL(Singleton<Balance>.Instance.GetQuestPriceForAutomationInGold(idx));
 				lblAutoByGem.text = Singleton<Balance>.Instance.GetQuestPriceForAutomationInGem(idx).ToString();

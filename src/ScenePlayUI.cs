@@ -102,9 +102,7 @@ public class ScenePlayUI : Singleton<ScenePlayUI>{
 
 			ScenePlayUI.Instance.AddTreasure (1);
 
-			int maxIdx = 10;
-
-			maxIdx = RzPlayerPrefs.Instance.Stage / 50 + 1;
+			int maxIdx = RzPlayerPrefs.Instance.Stage / 50 + 1;
 			if (maxIdx > 5) {
 				maxIdx = 5;
 			}
@@ -319,7 +317,7 @@ public class ScenePlayUI : Singleton<ScenePlayUI>{
 		float refSkillFill = 1f/ RzConst.MAP_PROGRESS_HUNTED_MOB_NO;
 
 		// Fill Progress
-		float prevFill = (float)(RzPlayerPrefs.Instance.HuntedMonsters % RzConst.MAP_PROGRESS_HUNTED_MOB_NO) / RzConst.MAP_PROGRESS_HUNTED_MOB_NO;
+		float prevFill = (RzPlayerPrefs.Instance.HuntedMonsters % RzConst.MAP_PROGRESS_HUNTED_MOB_NO) / RzConst.MAP_PROGRESS_HUNTED_MOB_NO;
 
 
 		sprHuntedProgress.fillAmount = prevFill;
