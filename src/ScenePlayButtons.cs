@@ -193,7 +193,7 @@ public class ScenePlayButtons : MonoBehaviour {
 			Singleton<ScenePlayQuestSystem>.Instance.AutomationInGem();
 			break;
 		#endregion
-		#region Magic123
+		#region Magic
 		case "Sprite Stat Upgrade 1":
 		case "Sprite Stat Upgrade 2":
 		case "Sprite Stat Upgrade 3":

@@ -54,7 +54,7 @@ public class ScenePlayUI : Singleton<ScenePlayUI>{
 
 
 
-		InvokeRepeating("CheckMapAndRewardRings", 0.01f, 0.5f);
+		InvokeRepeating("CheckTimeScale", 0.01f, 0.5f);
 
 		ScenePlayQuestSystem.Instance.CurrentQuestCashier(0);
 
@@ -314,7 +314,7 @@ public class ScenePlayUI : Singleton<ScenePlayUI>{
 	}
 
 	public void AddHuntedMob(int i = 0){
-		float refSkillFill = 1f/ RzConst.MAP_PROGRESS_HUNTED_MOB_NO;
+		float refHuntedFill = 1f/ RzConst.MAP_PROGRESS_HUNTED_MOB_NO;
 
 		// Fill Progress
 		float prevFill = (RzPlayerPrefs.Instance.HuntedMonsters % RzConst.MAP_PROGRESS_HUNTED_MOB_NO) / RzConst.MAP_PROGRESS_HUNTED_MOB_NO;
@@ -322,8 +322,8 @@ public class ScenePlayUI : Singleton<ScenePlayUI>{
 
 		sprHuntedProgress.fillAmount = prevFill;
 
-		if (sprHuntedProgress.fillAmount <=  1f - refSkillFill) {
-			sprHuntedProgress.fillAmount += refSkillFill * i;
+		if (sprHuntedProgress.fillAmount <=  1f - refHuntedFill) {
+			sprHuntedProgress.fillAmount += refHuntedFill * i;
 		} else {
 			sprHuntedProgress.fillAmount = 0;	
 		}
@@ -466,7 +466,7 @@ public class ScenePlayUI : Singleton<ScenePlayUI>{
 		}
 	}
 
-	void CheckMapAndRewardRings(){
+	void CheckTimeScale(){
 
 		if (TimeTestManager.IsTestMode) {
 			Time.timeScale = 10f;
