@@ -1,4 +1,4 @@
-// One test a job of DESIGN.md section 7, driven as a player drives the host.
+// One test for each thing the game does, driven as a player drives the host.
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
