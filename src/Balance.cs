@@ -156,17 +156,17 @@ public class Balance : Singleton<Balance>
 	//----------------------------------
 	// Magic
 	//----------------------------------
-	public BigInteger GetMagicDmgNEW(int idx)
+	public BigInteger GetMagicDmg(int idx)
 	{
 		return Grow(magicBaseDmg[idx], 40, RzUtil.ParseInt(Singleton<RzPlayerPrefs>.Instance.MagicLv[idx]));
 	}
 
-	public BigInteger GetMagicDmgNextLvNEW(int idx)
+	public BigInteger GetMagicDmgNextLv(int idx)
 	{
 		return Grow(magicBaseDmg[idx], 40, RzUtil.ParseInt(Singleton<RzPlayerPrefs>.Instance.MagicLv[idx]) + 1);
 	}
 
-	public BigInteger GetMagicPriceGoldNEW(int idx)
+	public BigInteger GetMagicPriceGold(int idx)
 	{
 		return Grow(100 * (idx + 1), 60, RzUtil.ParseInt(Singleton<RzPlayerPrefs>.Instance.MagicLv[idx]));
 	}

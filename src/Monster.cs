@@ -61,7 +61,7 @@ public class Monster : MonoBehaviour {
 		if(other.gameObject.tag.Equals("SkillA"))
 		{
 			// 데미지 계산
-			BigInteger dmg = Singleton<Balance>.Instance.GetMagicDmgNEW(0); // 무지개 낙원
+			BigInteger dmg = Singleton<Balance>.Instance.GetMagicDmg(0); // 무지개 낙원
 			dmg = dmg + dmg * Singleton<RzPlayerPrefs>.Instance.ItemMagic * 5 / 100;
 
 			if (Singleton<RzPlayerPrefs>.Instance.TimeIsOn[(int)ItemType.MAGIC] == 'T')
@@ -75,7 +75,7 @@ public class Monster : MonoBehaviour {
 		else if(other.gameObject.tag.Equals("SkillB"))
 		{
 			// 데미지 계산.
-			BigInteger dmg = Singleton<Balance>.Instance.GetMagicDmgNEW(1); // 저승의 눈
+			BigInteger dmg = Singleton<Balance>.Instance.GetMagicDmg(1); // 저승의 눈
 			dmg = dmg + dmg * Singleton<RzPlayerPrefs>.Instance.ItemMagic * 5 / 100;
 
 			if (Singleton<RzPlayerPrefs>.Instance.TimeIsOn[(int)ItemType.MAGIC] == 'T')
@@ -89,7 +89,7 @@ public class Monster : MonoBehaviour {
 		else if(other.gameObject.tag.Equals("SkillC"))
 		{
 			// 데미지 계산.
-			BigInteger dmg = Singleton<Balance>.Instance.GetMagicDmgNEW(2); // 운명의 약속
+			BigInteger dmg = Singleton<Balance>.Instance.GetMagicDmg(2); // 운명의 약속
 			dmg = dmg + dmg * Singleton<RzPlayerPrefs>.Instance.ItemMagic * 5 / 100;
 
 			if (Singleton<RzPlayerPrefs>.Instance.TimeIsOn[(int)ItemType.MAGIC] == 'T')
@@ -102,7 +102,7 @@ public class Monster : MonoBehaviour {
 		else if(other.gameObject.tag.Equals("SkillD"))
 		{
 			// 데미지 계산.
-			BigInteger dmg = Singleton<Balance>.Instance.GetMagicDmgNEW(3);	// 진홍화만발
+			BigInteger dmg = Singleton<Balance>.Instance.GetMagicDmg(3);	// 진홍화만발
 			dmg = dmg + dmg * Singleton<RzPlayerPrefs>.Instance.ItemMagic * 5 / 100;
 
 			if (Singleton<RzPlayerPrefs>.Instance.TimeIsOn[(int)ItemType.MAGIC] == 'T')

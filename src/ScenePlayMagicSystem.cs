@@ -29,15 +29,15 @@ public class ScenePlayMagicSystem : Singleton<ScenePlayMagicSystem>
 		for (int i = 0; i < lblStatDmg.Length; i++)
 		{
 			lblStatDmg[i].text = string.Format("{0}\n→ {1}",
-				                                   		XXLUnit.NumberToXXL(Singleton<Balance>.Instance.GetMagicDmgNEW(i)),
-				                                        XXLUnit.NumberToXXL(Singleton<Balance>.Instance.GetMagicDmgNextLvNEW(i)));
+				                                   		XXLUnit.NumberToXXL(Singleton<Balance>.Instance.GetMagicDmg(i)),
+				                                        XXLUnit.NumberToXXL(Singleton<Balance>.Instance.GetMagicDmgNextLv(i)));
 			
-			lblStatDmgInProfile[i].text = XXLUnit.NumberToXXL(Singleton<Balance>.Instance.GetMagicDmgNEW(i));
+			lblStatDmgInProfile[i].text = XXLUnit.NumberToXXL(Singleton<Balance>.Instance.GetMagicDmg(i));
 		}
 
 		for (int i = 0; i < lblStatUpgrade.Length; i++)
 		{
-			lblStatUpgrade[i].text = XXLUnit.NumberToXXL(Singleton<Balance>.Instance.GetMagicPriceGoldNEW(i));
+			lblStatUpgrade[i].text = XXLUnit.NumberToXXL(Singleton<Balance>.Instance.GetMagicPriceGold(i));
 		}
 	}
 
@@ -48,11 +48,11 @@ public class ScenePlayMagicSystem : Singleton<ScenePlayMagicSystem>
 		if (level >= 30)
 			return;
 
-		if (Singleton<RzPlayerPrefs>.Instance.Gold >= Singleton<Balance>.Instance.GetMagicPriceGoldNEW(idx))
+		if (Singleton<RzPlayerPrefs>.Instance.Gold >= Singleton<Balance>.Instance.GetMagicPriceGold(idx))
 		{
 			Singleton<AudioManager>.Instance.Play(AudioManager.AudioTag.POTION_USE);
 			
-			Singleton<ScenePlayUI>.Instance.AddGold(-1 * Singleton<Balance>.Instance.GetMagicPriceGoldNEW(idx));
+			Singleton<ScenePlayUI>.Instance.AddGold(-1 * Singleton<Balance>.Instance.GetMagicPriceGold(idx));
 
 			Singleton<RzPlayerPrefs>.Instance.MagicLv = RzUtil.SetCharInString(Singleton<RzPlayerPrefs>.Instance.MagicLv,
 				                                                   							   idx,
@@ -114,7 +114,7 @@ public class ScenePlayMagicSystem : Singleton<ScenePlayMagicSystem>
 			}
 			else
 			{
-				if (Singleton<Balance>.Instance.GetMagicPriceGoldNEW(i) <= Singleton<RzPlayerPrefs>.Instance.Gold)
+				if (Singleton<Balance>.Instance.GetMagicPriceGold(i) <= Singleton<RzPlayerPrefs>.Instance.Gold)
 				{
 					btnStatUpgrade[i].isEnabled = true;
 				}

@@ -131,7 +131,7 @@ public class ScenePlayQuestSystem : Singleton<ScenePlayQuestSystem>
 				float interval = 1.0f / multiplier;
 				InvokeRepeating("CheckQuestTime", 0.01f, interval);
 				InvokeRepeating("CheckCashier", 0.01f, 0.3f);
-				InvokeRepeating("CheckAvailabilityNew", 0.01f, 0.3f);
+				InvokeRepeating("CheckAvailability", 0.01f, 0.3f);
 
 				ApplyQuestFillAmount();
 		}
@@ -637,7 +637,7 @@ public class ScenePlayQuestSystem : Singleton<ScenePlayQuestSystem>
 				}
 		}
 
-		void CheckAvailabilityNew()
+		void CheckAvailability()
 		{
 				for (int i = 0; i < btnQuestUpgrade.Length; i++)
 				{
